@@ -29,7 +29,7 @@ public static class Program
 				if(!Host.Press(rest)) Console.WriteLine("no button " + rest);
 				break;
 			case "click":
-				if(!Host.Click(rest)) Console.WriteLine("no active object " + rest);
+				if(!Host.Click(rest)) Missed(rest);
 				break;
 			case "enter":
 			case "exit":
@@ -40,7 +40,7 @@ public static class Program
 					break;
 				}
 				string name = string.Join(" ", args, 0, args.Length - 2);
-				if(!(command == "enter" ? Host.Enter(name, a, b) : Host.Exit(name, a, b))) Console.WriteLine("no active object " + name);
+				if(!(command == "enter" ? Host.Enter(name, a, b) : Host.Exit(name, a, b))) Missed(name);
 				break;
 			case "wait":
 				if(float.TryParse(rest, out a)) Host.Wait(a);
@@ -59,5 +59,11 @@ public static class Program
 				break;
 			}
 		}
+	}
+
+	// Why the pointer could not reach the object.
+	static void Missed(string name)
+	{
+		Console.WriteLine(GameObject.Find(name) == null ? "no active object " + name : name + " takes no tap");
 	}
 }

@@ -30,13 +30,13 @@ public static class Scenes
 
 	static void BuildLoading()
 	{
-		Camera();
+		MainCamera();
 		new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
 	}
 
 	static void BuildGame()
 	{
-		Camera();
+		MainCamera();
 
 		// Map
 		GameObject back = Obj("Background", null, 0, 0, 10);
@@ -45,18 +45,18 @@ public static class Scenes
 
 		for(int i = 0; i < 12; i++)
 		{
-			GameObject tile = Obj("tile" + (i + 1), null, -2.4f + 1.6f * (i % 4), 1.3f - 1.6f * (i / 4), 0);
+			GameObject tile = Obj("tile" + (i + 1), null, -3 + 1.4f * (i % 4), 0.9f - 1.4f * (i / 4), 0);
 			tile.tag = "grassTile";
-			Tap(tile, "grass", 150, 150);
+			Tap(tile, "grass", 130, 130);
 			tile.AddComponent<tileScript>();
 		}
 		for(int i = 0; i < 3; i++)
 		{
-			GameObject road = Obj("road" + (i + 1), null, 4.4f, 1.3f - 1.6f * i, 0);
-			Tap(road, "road", 150, 150);
+			GameObject road = Obj("road" + (i + 1), null, 5.4f, 2.2f - 1.2f * i, 0);
+			Tap(road, "road", 120, 120);
 			road.AddComponent<CreateRoad>();
 		}
-		GameObject silhouette = Obj("Silhouette", null, -4.6f, -0.3f, 0);
+		GameObject silhouette = Obj("Silhouette", null, -5.4f, 0.6f, 0);
 		Art(silhouette, "silhouette_base", 150, 150);
 		GameObject silhouetteImg = Obj("SilhouetteImg", silhouette.transform, 0, 0.3f, -0.1f);
 		Art(silhouetteImg, "silhouette", 120, 180);
@@ -109,12 +109,13 @@ public static class Scenes
 		zoomIn.AddComponent<ZoomIn>();
 
 		GameObject character = Obj("Char", null, 0, 0, -2);
-		Tap(character, "char", 200, 200);
+		character.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("image/pers_logo");
+		character.AddComponent<BoxCollider2D>().size = new Vector2(1.28f, 1.28f);
 		UI<MUIComponent>(character, MUIComponent.AligmentType.BOTTOM_LEFT);
 		character.AddComponent<CharPicControl>();
-		GameObject charName = Obj("CharName", character.transform, 0, -0.8f, -0.1f);
+		GameObject charName = Obj("CharName", character.transform, 0, -0.45f, -0.1f);
 		charName.AddComponent<TextMesh>().text = "Trainer";
-		charName.AddComponent<MeshRenderer>();
+		charName.AddComponent<MeshRenderer>().enabled = false;
 		charName.AddComponent<LabelUpLayer>();
 
 		// Shop: six tabs, each showing a page of cards
@@ -141,7 +142,9 @@ public static class Scenes
 		{
 			Transform page = tabBar.pages[pageOfCard[n]].transform;
 			cards[n] = Obj(n.ToString(), page, -3.3f + 2.2f * page.childCount, 0, -0.1f);
-			Tap(cards[n], "card", 200, 260);
+			// the card's picture is the building's, 100 px: the collider's default size
+			cards[n].AddComponent<SpriteRenderer>();
+			cards[n].AddComponent<BoxCollider2D>();
 			cards[n].AddComponent<MSprite>().src = "image/build" + n;
 			cards[n].AddComponent<SelectScript>();
 			cards[n].AddComponent<DisableCards>();
@@ -186,7 +189,7 @@ public static class Scenes
 		close.AddComponent<CloseBtn>();
 		close.AddComponent<TutorialStateCheck>();
 
-		GameObject infobox = Window("info_dialog", 700, 200, true);
+		GameObject infobox = Window("info_dialog", 700, 160, true);
 		infobox.GetComponent<MPopup>().aligment = MUIComponent.AligmentType.TOP_CENTER;
 		infobox.GetComponent<MPopup>().aligmentPadding = new Vector2(0, -90);
 		infobox.AddComponent<TutorialStateCheck>();
@@ -229,9 +232,10 @@ public static class Scenes
 		foreach(string field in new string[] { "win", "coin", "build", "ambience", "TapInBuildingSound" })
 		{
 			GameObject sound = Obj(field, sounds.transform, 0, 0, 0);
-			sound.AddComponent<AudioSource>();
+			sound.AddComponent<AudioSource>().playOnAwake = false;
 			typeof(SoundController).GetField(field).SetValue(soundController, sound.AddComponent<MSound>());
 		}
+		soundController.win.audio.clip = new AudioClip { name = "win", length = 1 };
 		soundController.ambience.audio.clip = new AudioClip { name = "ambience" };
 		soundController.ambience.audio.loop = true;
 
@@ -247,10 +251,11 @@ public static class Scenes
 		// Last, so that every other Start has run when the game starts the tutorial.
 		GameObject game = Obj("Game", null, 0, 0, 0);
 		game.AddComponent<AudioSource>();
+		game.AddComponent<MSound>();
 		game.AddComponent<Game>().back = back;
 	}
 
-	static void Camera()
+	static void MainCamera()
 	{
 		GameObject go = Obj("Main Camera", null, 0, 0, -10);
 		go.tag = "MainCamera";

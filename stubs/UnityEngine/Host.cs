@@ -51,12 +51,12 @@ namespace UnityEngine
 			Time.deltaTime = step * Time.timeScale;
 			Time.now += Time.deltaTime;
 			realtime += step;
-			foreach (MonoBehaviour mb in behaviours(false))
-				if (!mb.started && live(mb)) {
-					mb.started = true;
-					send(mb, "Start");
-				}
-			if (input != null) input();
+			starts();
+			if (input != null) {
+				input();
+				// What the input switched on starts before its first Update, in the same frame.
+				starts();
+			}
 			foreach (MonoBehaviour mb in behaviours(true))
 				if (live(mb)) send(mb, "Update");
 			foreach (Call call in invokes.Where(c => c.due <= Time.now + 1e-6).ToList()) {
@@ -80,6 +80,15 @@ namespace UnityEngine
 				pendingLevel = null;
 				LoadScene(level);
 			}
+		}
+
+		static void starts()
+		{
+			foreach (MonoBehaviour mb in behaviours(false))
+				if (!mb.started && live(mb)) {
+					mb.started = true;
+					send(mb, "Start");
+				}
 		}
 
 		public static void Wait(float seconds)
