@@ -51,12 +51,12 @@ namespace UnityEngine
 			Time.deltaTime = step * Time.timeScale;
 			Time.now += Time.deltaTime;
 			realtime += step;
-			starts();
-			if (input != null) {
-				input();
-				// What the input switched on starts before its first Update, in the same frame.
-				starts();
-			}
+			foreach (MonoBehaviour mb in behaviours(false))
+				if (!mb.started && live(mb)) {
+					mb.started = true;
+					send(mb, "Start");
+				}
+			if (input != null) input();
 			foreach (MonoBehaviour mb in behaviours(true))
 				if (live(mb)) send(mb, "Update");
 			foreach (Call call in invokes.Where(c => c.due <= Time.now + 1e-6).ToList()) {
@@ -82,34 +82,33 @@ namespace UnityEngine
 			}
 		}
 
-		static void starts()
-		{
-			foreach (MonoBehaviour mb in behaviours(false))
-				if (!mb.started && live(mb)) {
-					mb.started = true;
-					send(mb, "Start");
-				}
-		}
-
 		public static void Wait(float seconds)
 		{
 			for (int i = (int)Math.Round(seconds / step); i > 0; i--) Frame();
 		}
 
 		/// <summary>OnMouseDown then OnMouseUp on the named active object, in one frame.</summary>
-		public static bool Click(string name)
+		public static bool Click(string name) { return Mouse(name, "OnMouseDown", 0, 0, "OnMouseUp"); }
+		public static bool Enter(string name, float dx, float dy) { return Mouse(name, "OnMouseEnter", dx, dy, null); }
+		public static bool Exit(string name, float dx, float dy) { return Mouse(name, "OnMouseExit", dx, dy, null); }
+
+		static bool Mouse(string name, string message, float dx, float dy, string then)
 		{
+			Frame();
 			GameObject go = GameObject.Find(name);
-			return go != null && Mouse(go, "OnMouseDown", 0, 0, "OnMouseUp");
+			return go != null && tap(go, message, dx, dy, then);
 		}
 
-		public static bool Enter(string name, float dx, float dy) { GameObject go = GameObject.Find(name); return go != null && Mouse(go, "OnMouseEnter", dx, dy); }
-		public static bool Exit(string name, float dx, float dy) { GameObject go = GameObject.Find(name); return go != null && Mouse(go, "OnMouseExit", dx, dy); }
+		/// <summary>A frame passes as the pointer goes to the object's screen centre plus (dx, dy)
+		/// pixels; then the message reaches all its behaviours, in the next frame, when it is active
+		/// and has an enabled Collider2D.</summary>
+		public static bool Mouse(GameObject go, string message, float dx, float dy)
+		{
+			Frame();
+			return tap(go, message, dx, dy, null);
+		}
 
-		/// <summary>The pointer goes to the object's screen centre plus (dx, dy) pixels, and the
-		/// messages reach all its behaviours in the next frame when it is active and has an
-		/// enabled Collider2D.</summary>
-		public static bool Mouse(GameObject go, string message, float dx, float dy, string then = null)
+		static bool tap(GameObject go, string message, float dx, float dy, string then)
 		{
 			if (!go.activeInHierarchy || go.collider2D == null || !go.collider2D.enabled) return false;
 			Input.mousePosition = Camera.main.WorldToScreenPoint(go.transform.position) + new Vector3(dx, dy, 0);
