@@ -240,7 +240,7 @@ else if (type == 6){
 		{
 			if(BCS.instance.gems - boostcost >= 0)
 			{
-				BCS.instance.gems -= boostcost;
+				BCS.instance.SetGems(BCS.instance.gems - boostcost);
 				Build ();
 			}
 			else

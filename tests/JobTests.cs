@@ -164,6 +164,7 @@ public class JobTests
 		// armory: boostcost 4
 		Play.Click("Building5", "Boost");
 		Assert.Equal(16, bcs.gems);
+		Assert.Contains("\"gems\":16", MApplication.instance.profile.playerJSON);
 		Assert.True(Building("Building5").buildDone);
 		Assert.False(Active("BuildingCard"));
 
