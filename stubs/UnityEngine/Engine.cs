@@ -159,7 +159,6 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static bool HasKey(string key) { return get(key) != null; }
 		public static int GetInt(string key, int defaultValue = 0) { string v = get(key); return v == null ? defaultValue : int.Parse(v); }
 		public static float GetFloat(string key, float defaultValue = 0) { string v = get(key); return v == null ? defaultValue : float.Parse(v); }
 		public static string GetString(string key, string defaultValue = "") { return get(key) ?? defaultValue; }

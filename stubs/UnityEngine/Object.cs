@@ -243,7 +243,6 @@ namespace UnityEngine
 		}
 
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 
 		static Vector3 divide(Vector3 a, Vector3 b) { return new Vector3(a.x / b.x, a.y / b.y, a.z / b.z); }
 	}
