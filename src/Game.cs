@@ -31,9 +31,16 @@ public class Game : MScene {
 		}
 	}
 
+	// A new player's tutorial is on before any Start, so LevelController.Start leaves the cards locked.
+	void Awake()
+	{
+		if(MApplication.instance.profile.tutorial == 0)
+			TutorialController.instance.TutorialActive = true;
+	}
+
 	/// <summary>
-	/// Called by MScene.Start: restores the save, starts the tutorial for a new player, sets the
-	/// sorting layers.
+	/// Called by MScene.Start: restores the save, shows the tutorial's first step for a new player,
+	/// sets the sorting layers.
 	/// </summary>
 	override protected void InitGui()
 	{
@@ -41,7 +48,6 @@ public class Game : MScene {
 		JSONController.instance.LoadTilesData();
 		if(MApplication.instance.profile.tutorial == 0)
 		{
-			TutorialController.instance.TutorialActive = true;
 			TutorialController.instance.ShowState(1);
 		}
 		else

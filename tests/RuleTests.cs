@@ -83,8 +83,9 @@ public class RuleTests
 		}
 	}
 
-	// From step 4 on, only the step's card is open.
+	// At each step, only the step's card is open.
 	[Theory]
+	[InlineData(1, 2, 1)]
 	[InlineData(4, 5, 11)]
 	[InlineData(8, 9, 5)]
 	[InlineData(12, 13, 14)]
