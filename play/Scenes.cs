@@ -70,7 +70,7 @@ public static class Scenes
 		AudioSource musicSource = music.AddComponent<AudioSource>();
 		musicSource.clip = new AudioClip { name = "music" };
 		musicSource.loop = true;
-		musicSource.playOnAwake = true;
+		musicSource.Play();	// on awake, as with the clip a scene gives it
 		music.AddComponent<MMusic>();
 
 		// HUD: the indicators bar at the top left

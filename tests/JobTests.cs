@@ -23,7 +23,6 @@ public class JobTests
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Assert.Null(Go("BuildingController"));
 		Assert.True(Host.Press("Start!"));
-		Host.Frame();
 		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.NotNull(Go("BuildingController"));
 		Assert.Null(Go("LoadingScreen"));

@@ -29,7 +29,6 @@ public static class Play
 	{
 		Loading();
 		Assert.True(Host.Press("Start!"));
-		Host.Frame();
 	}
 
 	/// <summary>A new player who has played the tutorial through.</summary>
@@ -44,7 +43,6 @@ public static class Play
 	{
 		Boot();
 		Assert.True(Host.Press("Start!"));
-		Host.Frame();
 	}
 
 	public static void Click(params string[] names)

@@ -171,7 +171,7 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			playing = true;
+			playing = clip != null;
 			started = Host.realtime;
 		}
 

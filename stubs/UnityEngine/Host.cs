@@ -122,12 +122,15 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Presses the OnGUI button with this caption; false when no such button was drawn.</summary>
+		/// <summary>Presses the OnGUI button with this caption; false when no such button was drawn.
+		/// The next frame runs too, so a level the press loads has started when it is shown.</summary>
 		public static bool Press(string caption)
 		{
 			pressed = caption;
 			Frame();
-			return drawn.Exists(line => line.StartsWith("button \"" + caption + "\" "));
+			bool hit = drawn.Exists(line => line.StartsWith("button \"" + caption + "\" "));
+			Frame();
+			return hit;
 		}
 
 		public static void Resize(int width, int height)
@@ -137,7 +140,7 @@ namespace UnityEngine
 			Frame();
 		}
 
-		/// <summary>Each active object under its parent, with its sprite, text and colour; what
+		/// <summary>Each active object under its parent, with its sprite, text, colour, box and layer; what
 		/// OnGUI drew; the sounds playing.</summary>
 		public static string Show()
 		{
@@ -165,6 +168,8 @@ namespace UnityEngine
 				Color c = r.material.color;
 				if (r is SpriteRenderer s2) c = new Color(c.r * s2.color.r, c.g * s2.color.g, c.b * s2.color.b, c.a * s2.color.a);
 				if (!c.Equals(Color.white)) text.Append(" colour=" + c);
+				Bounds b = r.bounds;
+				text.Append(" at " + (Vector2)b.center + " size " + (Vector2)b.size + " layer=" + r.sortingLayerName + (r.sortingOrder != 0 ? " order=" + r.sortingOrder : ""));
 				if (!r.enabled) text.Append(" (hidden)");
 			}
 			if (go.collider2D != null && !go.collider2D.enabled) text.Append(" (no tap)");
