@@ -117,9 +117,10 @@ public class BuildingScript : MonoBehaviour {
 			// Seconds left until the next coin: coinTime plus incomeTime minus now. For example,
 			// with coinTime 100, incomeTime 30 and now 129.6, the value rounds to 0.
 			moneyTime = Mathf.Round(coinTime + (incomeTime - Time.time));
-			// Payout happens only on the frame where the rounded value is exactly 0. Resetting
-			// coinTime straight away stops a second payout within the same half-second.
-			if(moneyTime == 0)
+			// Payout happens on the first frame where the rounded value is 0 or less, so a pause or a
+			// long frame across that second still pays. Resetting coinTime straight away stops a
+			// second payout within the same half-second.
+			if(moneyTime <= 0)
 			{
 				CreateCoin ();
 				BCS.instance.money += incomeCount;

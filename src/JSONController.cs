@@ -238,9 +238,9 @@ public class JSONController : MonoBehaviour {
 			alltilesData = new JSONObject(MApplication.instance.profile.tilesJSON);
 			Debug.Log (alltilesData);
 			for (int i = 0; i < alltilesData.keys.Count; i++) {
-				// Every saved key marks its tile as built whatever flag was stored; keys with no
-				// matching scene object are skipped.
-				if(GameObject.Find(alltilesData.keys[i].ToString()) != null) GameObject.Find(alltilesData.keys[i].ToString()).GetComponent<tileScript>().buildFlag = true;
+				// Each saved key gives its tile the stored flag; keys with no matching scene object are
+				// skipped.
+				if(GameObject.Find(alltilesData.keys[i].ToString()) != null) GameObject.Find(alltilesData.keys[i].ToString()).GetComponent<tileScript>().buildFlag = alltilesData[i].b;
 			}
 		}
 	}

@@ -74,9 +74,12 @@ public class MAnimatedSprite:MSprite
 	
 	/// <summary>
 	/// An endFrame of 0 or less means the last frame. The callback is kept only when once is true.
+	/// A range play clears any sequence and starts its elapsed time from 0.
 	/// </summary>
 	public void play (int startFrame = 1, int endFrame = -1, bool once = false, Func complete = null) {
 		stop();
+		sequence = null;
+		time = 0;
 		_startFrame = startFrame-1;
 		_endFrame = endFrame>0?endFrame-1:(frames.Length-1);
 		this.once = once;
@@ -90,10 +93,11 @@ public class MAnimatedSprite:MSprite
 		stop();
 		sequence = frames;
 		// An invalid sequence leaves playback stopped. Otherwise the range play starts from the
-		// first entry while the sequence stays set.
+		// first entry, and the sequence it clears is set again.
 		if (sequence == null || sequence.Length == 0 || sequence[0]<1 || sequence[0]>this.frames.Length) return;
 		_current = sequence[0]-1;
 		play(_current+1, -1, once, complete);
+		sequence = frames;
 	}
 
 	public void stop (bool complete = false) {
@@ -124,6 +128,8 @@ public class MAnimatedSprite:MSprite
 
 	private void showCurrentFrame () {
 		if (frames == null || frames.Length == 0) return;
+		// Before Start (a play or gotoAndStop right after creation) the renderer is taken here.
+		if (sr == null) sr = renderer as SpriteRenderer;
 		if (_currentFrame == frames[_current]) return;
 		_currentFrame = frames[_current];
 		if (_currentFrame != null) sr.sprite = _currentFrame;

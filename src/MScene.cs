@@ -121,7 +121,8 @@ public class MScene : MonoBehaviour {
 				popup.renderer.sortingLayerName = "popup";
 		}
 
-		back.renderer.sortingLayerName = "back";
+		if (back != null)
+			back.renderer.sortingLayerName = "back";
 
 	}
 

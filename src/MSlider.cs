@@ -38,7 +38,7 @@ public class MSlider : MUIComponent {
 			// The pivot stays at the centre of the full bar, so the left edge stays fixed. With
 			// value 0.25 and fillWidth 200, the rect is 50 wide and the pivot is 2.0, which is 100
 			// px.
-			fill.sprite = Sprite.Create(fill.sprite.texture,rect,new Vector2(_value>0? 0.5f/_value : 0,0.5f));
+			fill.sprite = Sprite.Create(fill.sprite.texture,rect,new Vector2(fillWidth*0.5f/rect.width,0.5f));
 		}
 	}
 	

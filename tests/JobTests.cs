@@ -65,6 +65,7 @@ public class JobTests
 		Assert.Equal(new[] { 1000, 20, 20 }, new[] { bcs.money, bcs.energy, bcs.gems });
 		Play.Click("BuildBtn", "1", "tile1");
 		Vector3 at = Go("tile1").transform.position;
+		JSONController.instance.SaveTilesData("tile2", false);	// a free tile saved stays free
 
 		Play.Restart();
 		bcs = BCS.instance;
@@ -201,6 +202,12 @@ public class JobTests
 		Host.Wait(1);
 		Assert.Equal(money + 20, BCS.instance.money);
 		Assert.Contains("\"money\":" + (money + 20), MApplication.instance.profile.playerJSON);
+		// paused across the payout second, it pays once resumed
+		Game.instance.pauseFlag = true;
+		Host.Wait(33);
+		Game.instance.pauseFlag = false;
+		Host.Frame();
+		Assert.Equal(money + 30, BCS.instance.money);
 		Assert.Empty(Host.errors);
 	}
 
@@ -402,6 +409,9 @@ public class JobTests
 		Assert.Equal("ui", name.sortingLayerName);
 		Assert.Equal(Go("Char").renderer.sortingOrder + 1, name.sortingOrder);
 		Assert.Equal("Welcome! Press the build button to open the shop.", Play.Get<MLabel>("tutorialLabel").text);
+		// a scene with no background still sorts its layers
+		Game.instance.back = null;
+		Game.instance.distribToLayer();
 		Assert.Empty(Host.errors);
 	}
 

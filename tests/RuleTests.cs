@@ -161,6 +161,9 @@ public class RuleTests
 		a.frames = new Sprite[4];
 		for (int i = 0; i < 4; i++) a.frames[i] = Sprite.Create(new Texture2D(10, 10), new Rect(0, 0, 10, 10), new Vector2(0.5f, 0.5f));
 		a.framesSequence = new int[0];
+		// before Start too
+		a.gotoAndStop(2);
+		Assert.Same(a.frames[1], sr.sprite);
 		Host.Frame();
 		// gotoAndStop clamps
 		a.gotoAndStop(9);
@@ -184,6 +187,12 @@ public class RuleTests
 		a.play(new[] { 1, 9 });
 		Host.Wait(1);
 		Assert.Equal((false, 1), (a.playing, a.currentFrame));
+		// a range after a looping sequence plays the range, from its start
+		a.play(new[] { 1, 2 });
+		Host.Wait(1.2f);
+		a.play(3, 4, true);
+		Host.Frame();
+		Assert.Equal((true, 3), (a.playing, a.currentFrame));
 		Assert.Empty(Host.errors);
 	}
 

@@ -17,7 +17,7 @@ public class JSONObject {
 	Type type;
 	string str = "";
 	double n;
-	bool b;
+	public bool b;
 
 	public JSONObject(Type t) {
 		type = t;
