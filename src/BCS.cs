@@ -203,9 +203,9 @@ public class BCS : MScene {
 		GameObject nodeBuild = (GameObject)Instantiate (Resources.Load("Building", typeof(GameObject)));
 		MSprite component = nodeBuild.GetComponent<MSprite> ();
 		AddBuildingProperties (component, selectId);
-		bool resourceVar = CheckCost (nodeBuild);
-		bool energyVar = CheckEnergy (nodeBuild);
-		if (resourceVar == false || energyVar == false) {
+		bool enoughMoney = CheckCost (nodeBuild);
+		bool enoughEnergy = CheckEnergy (nodeBuild);
+		if (enoughMoney == false || enoughEnergy == false) {
 			tile.buildFlag = false;
 			tile.Highlight (false);
 			Game.instance.buildFlag = false;
@@ -213,7 +213,7 @@ public class BCS : MScene {
 			WindowsController.instance.notResWindow.SetActive (true);
 			// Icon 1 is shown only for a money shortage. An energy-only shortage opens the window
 			// without setting an icon.
-			if (resourceVar == false) {
+			if (enoughMoney == false) {
 				WindowsController.instance.notResWindow.GetComponent<NotEnoughScript> ().SetIcon (1);
 				return;
 			}
@@ -252,8 +252,8 @@ public class BCS : MScene {
 	private bool CheckEnergy(GameObject obj) {
 		// A building's energy is added. Placement is allowed while the total stays at zero or
 		// above, so negative values consume energy.
-		int flagResource = energy + obj.GetComponent<BuildingScript>().energy;
-		if(flagResource < 0) {
+		int energyLeft = energy + obj.GetComponent<BuildingScript>().energy;
+		if(energyLeft < 0) {
 			return false;
 		}
 		return true;
@@ -268,8 +268,8 @@ public class BCS : MScene {
 	{
 		// Placement is allowed when money minus cost is zero or more, so an exact balance is
 		// enough.
-		int flagResource = this.money - obj.GetComponent<BuildingScript>().cost;
-		if(flagResource < 0)
+		int moneyLeft = this.money - obj.GetComponent<BuildingScript>().cost;
+		if(moneyLeft < 0)
 		{
 			return false;
 		}

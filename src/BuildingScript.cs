@@ -168,7 +168,7 @@ public class BuildingScript : MonoBehaviour {
 					BCS.instance.infoCard.gameObject.SetActive(true);
 					BCS.instance.infoCard.boostCount = boostcost;
 					BCS.instance.infoCard.buildingTime = this.startBuildingTime;
-					BCS.instance.infoCard.building = this.gameObject.GetComponent<BuildingScript>();
+					BCS.instance.infoCard.building = this;
 				}
 			}
 		}

@@ -29,16 +29,16 @@ public class HighlightController : MonoBehaviour {
 			
 			/* Выделяем область с возможностью строительства**/
 			
-			foreach(GameObject tiles in GameObject.FindGameObjectsWithTag("grassTile")){				
-				if(tiles != null && tiles.GetComponent<tileScript>() != null ){					
-					tiles.GetComponent<tileScript>().Highlight (true);
+			foreach(GameObject tile in GameObject.FindGameObjectsWithTag("grassTile")){				
+				if(tile != null && tile.GetComponent<tileScript>() != null ){					
+					tile.GetComponent<tileScript>().Highlight (true);
 				}
 			}
 		}else{			
 			/* Отменяем выделение**/
-			foreach(GameObject tiles in GameObject.FindGameObjectsWithTag("grassTile")){				
-				if(tiles != null && tiles.GetComponent<tileScript>() != null ){					
-					tiles.GetComponent<tileScript>().Highlight (false);
+			foreach(GameObject tile in GameObject.FindGameObjectsWithTag("grassTile")){				
+				if(tile != null && tile.GetComponent<tileScript>() != null ){					
+					tile.GetComponent<tileScript>().Highlight (false);
 				}
 			}
 		}

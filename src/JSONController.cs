@@ -149,7 +149,7 @@ public class JSONController : MonoBehaviour {
 		MSprite buildingMSprite;
 		
 		int indexBuild;
-		int buildingState;
+		int buildingType;
 		
 		// Перебираем все сохранения построек и создаем их
 		for(int i = 0; i < allBuildingsData.list.Count; i++) {
@@ -158,11 +158,11 @@ public class JSONController : MonoBehaviour {
 			indexBuild = int.Parse(allBuildingsData[i][0].ToString()); // Забираем индекс постройки, что бы создать его тем же и в игре.
 			// The type indexes both the sprite name ("image/build" + type) and
 			// currentLevelInfo.items, so it must be a valid item index.
-			buildingState = int.Parse(allBuildingsData[i][6].ToString()); // Забираем несказанно важное число (тайп), которое отвечает за тип домика, уровень, и т.д.
+			buildingType = int.Parse(allBuildingsData[i][6].ToString()); // Забираем несказанно важное число (тайп), которое отвечает за тип домика, уровень, и т.д.
 
 			newBuilding = Instantiate(Resources.Load("Building", typeof (GameObject))) as GameObject; // Создаем ресурс не выходя из сцены (приходится, грустно чё)
 			buildingMSprite = newBuilding.GetComponent<MSprite>();
-			(buildingMSprite.renderer as SpriteRenderer).sprite = Resources.Load<Sprite>("image/build" + buildingState);
+			(buildingMSprite.renderer as SpriteRenderer).sprite = Resources.Load<Sprite>("image/build" + buildingType);
 			// z is fixed at -1 whatever was saved; only x and y come from the save.
 			newBuilding.transform.position = new Vector3(float.Parse(allBuildingsData[i][1].ToString()), float.Parse(allBuildingsData[i][2].ToString()), -1); // Переносим его по сохранению
 			newBuilding.AddComponent<PolygonCollider2D>(); // Добавляем коллайдер
@@ -170,21 +170,21 @@ public class JSONController : MonoBehaviour {
 			// Занимаемся присвоением и присваиваем значения таким образом
 			newBuilding.name = "Building" + indexBuild; // Присвоили ему свой номер
 			newBuilding.GetComponent<BuildingScript>().id = indexBuild; // Команда ему: запомни свой номер и все вытекающие (когда сам себя уничтожаем за ненадобностью)
-			newBuilding.GetComponent<BuildingScript>().type = buildingState; // Указали тип постройки
+			newBuilding.GetComponent<BuildingScript>().type = buildingType; // Указали тип постройки
 			// Cost, income, energy and similar stats come from the level table by type rather than
 			// from the save, so table edits apply to existing buildings.
-			newBuilding.GetComponent<BuildingScript>().cost = MApplication.instance.currentLevelInfo.items[buildingState].cost;
+			newBuilding.GetComponent<BuildingScript>().cost = MApplication.instance.currentLevelInfo.items[buildingType].cost;
 			// The build timer comes from element 4; element 3 (state) and element 5 (timerMoney)
 			// are not read back here.
 			newBuilding.GetComponent<BuildingScript>().startBuildingTime = float.Parse(allBuildingsData[i][4].ToString()); //Время постройки
-			newBuilding.GetComponent<BuildingScript>().boostcost = MApplication.instance.currentLevelInfo.items[buildingState].boostcost;
-			newBuilding.GetComponent<BuildingScript>().incomeCount = MApplication.instance.currentLevelInfo.items[buildingState].incomeSum;
-			newBuilding.GetComponent<BuildingScript>().incomeTime = MApplication.instance.currentLevelInfo.items[buildingState].incomeTime;
-			newBuilding.GetComponent<BuildingScript>().energy = MApplication.instance.currentLevelInfo.items[buildingState].energy;
-			newBuilding.GetComponent<BuildingScript>().population = MApplication.instance.currentLevelInfo.items[buildingState].population;
-			newBuilding.GetComponent<BuildingScript>().happy = MApplication.instance.currentLevelInfo.items[buildingState].happy;
-			newBuilding.GetComponent<BuildingScript>().exp = MApplication.instance.currentLevelInfo.items[buildingState].exp;
-			newBuilding.GetComponent<BuildingScript>().buildingName = Localization.getText(MApplication.instance.currentLevelInfo.items[buildingState].name);
+			newBuilding.GetComponent<BuildingScript>().boostcost = MApplication.instance.currentLevelInfo.items[buildingType].boostcost;
+			newBuilding.GetComponent<BuildingScript>().incomeCount = MApplication.instance.currentLevelInfo.items[buildingType].incomeSum;
+			newBuilding.GetComponent<BuildingScript>().incomeTime = MApplication.instance.currentLevelInfo.items[buildingType].incomeTime;
+			newBuilding.GetComponent<BuildingScript>().energy = MApplication.instance.currentLevelInfo.items[buildingType].energy;
+			newBuilding.GetComponent<BuildingScript>().population = MApplication.instance.currentLevelInfo.items[buildingType].population;
+			newBuilding.GetComponent<BuildingScript>().happy = MApplication.instance.currentLevelInfo.items[buildingType].happy;
+			newBuilding.GetComponent<BuildingScript>().exp = MApplication.instance.currentLevelInfo.items[buildingType].exp;
+			newBuilding.GetComponent<BuildingScript>().buildingName = Localization.getText(MApplication.instance.currentLevelInfo.items[buildingType].name);
 		}
 	}
 	
@@ -215,8 +215,8 @@ public class JSONController : MonoBehaviour {
 	public void SaveTilesData(string id, bool buildFlag) {
 		// Tile state is keyed by the tile's GameObject name, which LoadTilesData uses to find the
 		// tile again.
-		if(alltilesData.HasField(id.ToString())) alltilesData.SetField(id.ToString(), buildFlag);
-		else alltilesData.AddField(id.ToString(), buildFlag);
+		if(alltilesData.HasField(id)) alltilesData.SetField(id, buildFlag);
+		else alltilesData.AddField(id, buildFlag);
 		
 		MApplication.instance.profile.tilesJSON = alltilesData.Print(false);
 	}
@@ -225,8 +225,8 @@ public class JSONController : MonoBehaviour {
 	/// Writes into the same tile collection and the same profile string as SaveTilesData.
 	/// </summary>
 	public void SaveTreeData(string id, bool buildFlag) {
-		if(alltilesData.HasField(id.ToString())) alltilesData.SetField(id.ToString(), buildFlag);
-		else alltilesData.AddField(id.ToString(), buildFlag);
+		if(alltilesData.HasField(id)) alltilesData.SetField(id, buildFlag);
+		else alltilesData.AddField(id, buildFlag);
 		
 		MApplication.instance.profile.tilesJSON = alltilesData.Print(false);
 		Debug.Log (MApplication.instance.profile.tilesJSON);
@@ -240,7 +240,7 @@ public class JSONController : MonoBehaviour {
 			for (int i = 0; i < alltilesData.keys.Count; i++) {
 				// Each saved key gives its tile the stored flag; keys with no matching scene object are
 				// skipped.
-				if(GameObject.Find(alltilesData.keys[i].ToString()) != null) GameObject.Find(alltilesData.keys[i].ToString()).GetComponent<tileScript>().buildFlag = alltilesData[i].b;
+				if(GameObject.Find(alltilesData.keys[i]) != null) GameObject.Find(alltilesData.keys[i]).GetComponent<tileScript>().buildFlag = alltilesData[i].b;
 			}
 		}
 	}

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class LoadingScreen : MonoBehaviour
 {
-	public LoadingScreen()
-	{
-	}
-
 	private void OnGUI()
 	{
 		if(GUI.Button(new Rect(Screen.width / 2 - 42, 2 * Screen.height / 3 - 30, 84, 60), "Start!"))

@@ -41,7 +41,7 @@ public class MAnimatedSprite:MSprite
 		if (sequence != null) {
 			// The frame comes from elapsed time, not a counter. At 12 fps, 0.5 s gives step 6,
 			// which wraps modulo the sequence length.
-			int currentFrame = (int)(time*(float)fps);
+			int currentFrame = (int)(time*fps);
 			currentFrame = currentFrame%sequence.Length;
 			if (_current != sequence[currentFrame]-1) {
 				// Playback ends when a once-play moves off its last entry, or when an entry falls
@@ -55,7 +55,7 @@ public class MAnimatedSprite:MSprite
 			}
 		}
 		else {
-			int currentFrame = (int)(time*(float)fps);
+			int currentFrame = (int)(time*fps);
 			// A range of 3..6 (indices 2..5) has 4 frames, so step 9 gives 9%4=1 and index 3.
 			currentFrame = currentFrame%(_endFrame-_startFrame+1);
 			if (_current != _startFrame+currentFrame) {

@@ -71,7 +71,7 @@ public class MScene : MonoBehaviour {
 		screenSize.Set(Screen.width,Screen.height);
 
 		if (back != null) {
-			MSprite backSprite = back.GetComponent<MSprite>() as MSprite;
+			MSprite backSprite = back.GetComponent<MSprite>();
 			// Scale is reset first because width and height read world bounds that already include
 			// the current scale.
 			backSprite.scaleY = backSprite.scaleX = 1; // temporal set
@@ -107,11 +107,11 @@ public class MScene : MonoBehaviour {
 				msprite.renderer.sortingLayerName = "main";
 		}
 
-		MUIComponent[] uiltexts = FindObjectsOfType(typeof(MUIComponent)) as MUIComponent[];
-		foreach(MUIComponent uiltext in uiltexts)
+		MUIComponent[] widgets = FindObjectsOfType(typeof(MUIComponent)) as MUIComponent[];
+		foreach(MUIComponent widget in widgets)
 		{
-			if(uiltext.renderer != null)
-				uiltext.renderer.sortingLayerName = "ui";
+			if(widget.renderer != null)
+				widget.renderer.sortingLayerName = "ui";
 		}
 
 		MPopup[] popups = FindObjectsOfType(typeof(MPopup)) as MPopup[];

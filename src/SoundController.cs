@@ -48,9 +48,9 @@ public class SoundController : MonoBehaviour {
 	// Звук при запуске процесса постройки здания
 	// ==========================================
 	public void buildPlay(string src) {
-		AudioClip newcoin = (Resources.Load(src)) as AudioClip;
-		if(newcoin != null) {
-			build.GetComponent<AudioSource>().clip = newcoin;
+		AudioClip newclip = (Resources.Load(src)) as AudioClip;
+		if(newclip != null) {
+			build.GetComponent<AudioSource>().clip = newclip;
 			build.play();
 		}
 	}
