@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules, branches and error paths the jobs rest on: balances, thresholds, locks, saves and the UI kit.
+/// The rules, branches and error paths the game rests on: balances, thresholds, locks, saves and the UI kit.
 /// </summary>
 public class RuleTests
 {

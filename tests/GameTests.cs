@@ -2,9 +2,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job of DESIGN.md, run through play's scenes as a player would.
+/// One test for each thing the game does, run through play's scenes as a player would.
 /// </summary>
-public class JobTests
+public class GameTests
 {
 	static GameObject Go(string name) { return GameObject.Find(name); }
 	static bool Active(string name) { return GameObject.Find(name) != null; }
@@ -17,7 +17,7 @@ public class JobTests
 	static void WaitDone(BuildingScript b) { for(int i = 0; i < 1800 && !b.buildDone; i++) Host.Frame(); Assert.True(b.buildDone); }
 
 	[Fact]
-	public void Job01_LoadingScreen()
+	public void LoadingScreen()
 	{
 		Play.Loading();
 		Assert.Equal("Loading", Application.loadedLevelName);
@@ -31,7 +31,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job02_Layout()
+	public void Layout()
 	{
 		Play.NewGame();
 		MApplication app = MApplication.instance;
@@ -57,7 +57,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_SaveAndRestore()
+	public void SaveAndRestore()
 	{
 		Play.NewGame();
 		BCS bcs = BCS.instance;
@@ -80,7 +80,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job04_BuildShop()
+	public void BuildShop()
 	{
 		Play.AfterTutorial();
 		Assert.False(Active("BuildingTabBar"));
@@ -96,7 +96,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job05_ChooseCard()
+	public void ChooseCard()
 	{
 		Play.AfterTutorial();
 		Play.Click("BuildBtn", "btn1", "1");
@@ -108,7 +108,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_PlaceBuilding()
+	public void PlaceBuilding()
 	{
 		Play.AfterTutorial();
 		BCS bcs = BCS.instance;
@@ -137,7 +137,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_Countdown()
+	public void Countdown()
 	{
 		Play.AfterTutorial();
 		Host.Wait(41);	// the tutorial's buildings finish (armory: 40 s)
@@ -156,7 +156,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job08_Boost()
+	public void Boost()
 	{
 		Play.AfterTutorial();
 		BCS bcs = BCS.instance;
@@ -180,7 +180,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job09_Income()
+	public void Income()
 	{
 		Play.NewGame();
 		Play.Click("BuildBtn", "1", "tile1");
@@ -212,7 +212,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_TapSound()
+	public void TapSound()
 	{
 		Play.AfterTutorial();
 		BuildingScript sheepfold = Building("Building2");
@@ -227,7 +227,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_LevelUp()
+	public void LevelUp()
 	{
 		Play.AfterTutorial();
 		LevelController levels = LevelController.instance;
@@ -250,7 +250,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_HudLabels()
+	public void HudLabels()
 	{
 		Play.NewGame();
 		Play.Click("BuildBtn", "1", "tile1");
@@ -267,7 +267,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_Tutorial()
+	public void Tutorial()
 	{
 		Play.NewGame();
 		TutorialController tutorial = TutorialController.instance;
@@ -311,7 +311,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14_Zoom()
+	public void Zoom()
 	{
 		Play.AfterTutorial();
 		Play.Click("Zoom-");
@@ -325,7 +325,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_HelpAndCharacter()
+	public void HelpAndCharacter()
 	{
 		Play.AfterTutorial();
 		Play.Click("Help");
@@ -348,7 +348,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_WindowsClose()
+	public void WindowsClose()
 	{
 		Play.AfterTutorial();
 		Assert.True(Active("info_dialog"));
@@ -365,7 +365,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job17_Rails()
+	public void Rails()
 	{
 		Play.NewGame();
 		Assert.True(Host.Enter("road1", -20, 20));	// in at the top left
@@ -377,7 +377,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job18_SoundsAndMusic()
+	public void SoundsAndMusic()
 	{
 		// a program started on a save with its own volumes
 		Play.Loading();
@@ -397,7 +397,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job19_LayersAndTexts()
+	public void LayersAndTexts()
 	{
 		Play.NewGame();
 		Assert.Equal("back", Go("Background").renderer.sortingLayerName);
@@ -416,7 +416,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job20_UiKit()
+	public void UiKit()
 	{
 		Play.NewGame();
 		// a locked button: half transparent, takes no tap
